@@ -29,8 +29,8 @@ public class ListItemTemplate : MonoBehaviour
             Debug.Log("Clicked-");
             currentCount = SubtractCount();
             UpdateVisuals();
-            // The shared asset is updated after every click, so other pages built later in the
-            // session see the new count.
+            // The shared asset is updated after every click, so it stays in step with the saved
+            // count.
             tarkovLootableObjectSO.lootableItemsNeeded = currentCount;
         });
         addCountButton.onClick.AddListener(() =>
@@ -49,8 +49,7 @@ public class ListItemTemplate : MonoBehaviour
         // Start runs after the spawning list has assigned the asset, so the saved count can be
         // read here. An item never saved reads as 0.
         currentCount += GetLootablesAmount();
-        // Copying the count onto the asset lets the needed-items page filter on it without reading
-        // PlayerPrefs itself.
+        // Copying the count onto the asset keeps it in step with the saved count.
         tarkovLootableObjectSO.lootableItemsNeeded = currentCount;
         UpdateVisuals();
     }

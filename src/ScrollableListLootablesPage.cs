@@ -26,9 +26,8 @@ public class ScrollableListLootablesPage : MonoBehaviour
             Debug.Log("current item- " + tarkovLootableObjectSO.lootableItemName);
 
 
-            // The count is whatever the asset holds when this page loads. Items whose rows have
-            // not run Start this session still read their asset's stored value, not PlayerPrefs.
-            if (tarkovLootableObjectSO.lootableItemsNeeded > 0)
+            // The saved count decides, so items counted in an earlier session are listed too.
+            if (PlayerPrefs.GetInt(tarkovLootableObjectSO.lootableItemName) > 0)
 			{
 				GameObject listItemObject = Instantiate(this.listItemTemplate, listItemTemplateParent);
 				listItemObject.SetActive(true);

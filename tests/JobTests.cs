@@ -96,12 +96,11 @@ public class JobTests
     }
 
     [Fact]
-    public void NeededItemsPageShowsOnlyItemsCountedAboveZero()
+    public void NeededItemsPageShowsOnlyItemsSavedAboveZero()
     {
         PlayerPrefs.SetInt("NeededOne", 2);
         PlayerPrefs.SetInt("NeededNone", 0);
-        Open(Loader.Scene.AllItemsPage, "NeededOne", "NeededNone");
-        Click(Page, "Needed items");
+        Open(Loader.Scene.LootablesPage, "NeededOne", "NeededNone");
         Assert.Equal(new[] { "NeededOne" }, Rows.Select(row => Text(row, "Name")));
     }
 }
