@@ -89,14 +89,14 @@ public class ListItemTemplate : MonoBehaviour
     private void SaveLootablesAmount()
     {
         // The key is the item name, so two assets with the same name share one saved count.
-        PlayerPrefs.SetInt(tarkovLootableObjectSO.lootableItemName.ToString(), currentCount);
+        PlayerPrefs.SetInt(tarkovLootableObjectSO.lootableItemName, currentCount);
         // Saving right away keeps the count if the app closes without quitting cleanly.
         PlayerPrefs.Save();
     }
 
     private int GetLootablesAmount()
     {
-        return PlayerPrefs.GetInt(tarkovLootableObjectSO.lootableItemName.ToString());
+        return PlayerPrefs.GetInt(tarkovLootableObjectSO.lootableItemName);
     }
 
     private void SetDefaults()
@@ -104,7 +104,7 @@ public class ListItemTemplate : MonoBehaviour
         if (tarkovLootableObjectSO != null)
         {
             Debug.Log("Not null");
-            listItemNameText.text = tarkovLootableObjectSO.lootableItemName.ToString();
+            listItemNameText.text = tarkovLootableObjectSO.lootableItemName;
             listItemSprite.sprite = tarkovLootableObjectSO.lootableItemIcon;
         }
         else
